@@ -5,14 +5,12 @@ using HarmonyLib;
 using System;
 using UnityEngine;
 using GameNetcodeStuff;
-using UnityEngine.SceneManagement;
 using System.Linq;
 using BepInEx.Bootstrap;
 using System.Xml.Serialization;
 using Unity.Netcode;
 using UnityEngine.Rendering;
 using LethalLib.Modules;
-using LethalLib.Extras;
 using Random = UnityEngine.Random;
 
 

@@ -3,7 +3,6 @@ using BepInEx;
 using BepInEx.Configuration;
 using GameNetcodeStuff;
 using HarmonyLib;
-using LethalLib.Extras;
 using LethalLib.Modules;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using BepInEx;
 using BepInEx.Logging;
 using UnityEngine;
 using UnityEngine.Audio;
-using Unity.Collections;
 using Unity.Netcode;
 using LethalLib.Modules;
 using HarmonyLib;

@@ -6,7 +6,6 @@ using HarmonyLib;
 using UnityEngine;
 using Unity.Netcode;
 using LethalLib.Modules;
-using LethalLib.Extras;
 using BepInEx;
 using BepInEx.Logging;
 using BepInEx.Configuration;

@@ -3,7 +3,6 @@ using LethalLib.Modules;
 using UnityEngine;
 using HarmonyLib;
 using BepInEx.Logging;
-using LethalLib.Extras;
 using Unity.Netcode;
 using System.Runtime.InteropServices.ComTypes;
 

@@ -6,7 +6,6 @@ using HarmonyLib;
 using HarmonyLib.Tools;
 using Unity.Netcode;
 using UnityEngine;
-using LCGoldScrapMod.ScrapBehaviors;
 using LethalLib.Modules;
 
 namespace LCGoldScrapMod

@@ -1,0 +1,80 @@
+namespace LCGoldScrapMod
+{
+    public partial class Plugin
+    {
+        public partial class GoldScrapSaveData
+        {
+            /// <summary>
+            /// What Save writes: the current statics, in the same pairs that Load restores.
+            /// </summary>
+            public DataToSave Data => new DataToSave
+            {
+                SavedGoldBoltMesh = GoldBoltMesh,
+                SavedGoldenAirhornMesh = GoldenAirhornMesh,
+                SavedGoldenEggbeaterMesh = GoldenEggbeaterMesh,
+                SavedTalkativeGoldBarMesh = TalkativeGoldBarMesh,
+                SavedGoldRegisterMainMesh = GoldRegisterMainMesh,
+                SavedGoldRegisterCrankMesh = GoldRegisterCrankMesh,
+                SavedGoldRegisterDrawerMesh = GoldRegisterDrawerMesh,
+                SavedGoldenBootsMesh = GoldenBootsMesh,
+                SavedGoldenHornMesh = GoldenHornMesh,
+                SavedPurifiedMaskMesh = PurifiedMaskMesh,
+                SavedGoldAxleMesh = GoldAxleMesh,
+                SavedGoldJugMesh = GoldJugMesh,
+                SavedGoldenBellMesh = GoldenBellMesh,
+                SavedGoldenGlassMesh = GoldenGlassMesh,
+                SavedGoldMugMesh = GoldMugMesh,
+                SavedGoldenFlaskMesh = GoldenFlaskMesh,
+                SavedDuckOfGoldMesh = DuckOfGoldMesh,
+                SavedGoldSignMesh = GoldSignMesh,
+                SavedGoldPuzzleMesh = GoldPuzzleMesh,
+                SavedComedyGoldMesh = ComedyGoldMesh,
+                SavedCookieGoldPanMesh = CookieGoldPanMesh,
+                SavedGolderBarMesh = GolderBarMesh,
+                SavedMarigoldMesh = MarigoldMesh,
+                SavedGoldenGruntMesh = GoldenGruntMesh,
+                SavedCuddlyGoldMesh = CuddlyGoldMesh,
+                SavedGoldkeeperMesh = GoldkeeperMesh,
+                SavedGoldSpringMesh = GoldSpringMesh,
+                SavedGoldSpringHeadMesh = GoldSpringHeadMesh,
+                SavedGoldenGuardianMesh = GoldenGuardianMesh,
+                SavedGoldTypeEngineMesh = GoldTypeEngineMesh,
+                SavedTiltControlsMesh = TiltControlsMesh,
+                SavedJacobsLadderMesh = JacobsLadderMesh,
+                SavedGoldToyRobotMainMesh = GoldToyRobotMainMesh,
+                SavedGoldToyRobotRightMesh = GoldToyRobotRightMesh,
+                SavedGoldToyRobotLeftMesh = GoldToyRobotLeftMesh,
+                SavedSharedSFXShovelPickUpBytes = SharedSFXShovelPickUpBytes,
+                SavedSharedSFXGrabBottleBytes = SharedSFXGrabBottleBytes,
+                SavedSharedSFXGrabDuckBytes = SharedSFXGrabDuckBytes,
+                SavedSharedSFXDropMetalObject1Bytes = SharedSFXDropMetalObject1Bytes,
+                SavedSharedSFXDropMetalObject2Bytes = SharedSFXDropMetalObject2Bytes,
+                SavedSharedSFXDropMetalObject3Bytes = SharedSFXDropMetalObject3Bytes,
+                SavedSharedSFXDropGlass1Bytes = SharedSFXDropGlass1Bytes,
+                SavedSharedSFXDropBellBytes = SharedSFXDropBellBytes,
+                SavedSharedSFXDropThinMetalBytes = SharedSFXDropThinMetalBytes,
+                SavedSharedSFXDropDuckBytes = SharedSFXDropDuckBytes,
+                SavedSharedSFXCashRegisterNoiseBytes = SharedSFXCashRegisterNoiseBytes,
+                SavedSharedSFXAirhornNoiseBytes = SharedSFXAirhornNoiseBytes,
+                SavedSharedSFXAirhornFarNoiseBytes = SharedSFXAirhornFarNoiseBytes,
+                SavedSharedSFXClownhornNoiseBytes = SharedSFXClownhornNoiseBytes,
+                SavedSharedSFXClownhornFarNoiseBytes = SharedSFXClownhornFarNoiseBytes,
+                SavedSharedSFXOldPhoneNoiseBytes = SharedSFXOldPhoneNoiseBytes,
+                SavedSharedSFXWhoopieCushionNoise0Bytes = SharedSFXWhoopieCushionNoise0Bytes,
+                SavedSharedSFXWhoopieCushionNoise1Bytes = SharedSFXWhoopieCushionNoise1Bytes,
+                SavedSharedSFXWhoopieCushionNoise2Bytes = SharedSFXWhoopieCushionNoise2Bytes,
+                SavedSharedSFXWhoopieCushionNoise3Bytes = SharedSFXWhoopieCushionNoise3Bytes,
+                SavedSharedSFXShovelHit0Bytes = SharedSFXShovelHit0Bytes,
+                SavedSharedSFXShovelHit1Bytes = SharedSFXShovelHit1Bytes,
+                SavedSharedSFXShovelReelBytes = SharedSFXShovelReelBytes,
+                SavedSharedSFXShovelSwingBytes = SharedSFXShovelSwingBytes,
+                SavedSharedSFXFlashlightClipBytes = SharedSFXFlashlightClipBytes,
+                SavedSharedSFXFlashlightFlickerBytes = SharedSFXFlashlightFlickerBytes,
+                SavedSharedSFXFlashlightOutBytes = SharedSFXFlashlightOutBytes,
+                SavedSharedSFXFlashlightGrabBytes = SharedSFXFlashlightGrabBytes,
+                SavedSharedSFXFlashlightPocketBytes = SharedSFXFlashlightPocketBytes,
+                SavedSharedSFXRobotToyCheerBytes = SharedSFXRobotToyCheerBytes,
+            };
+        }
+    }
+}
