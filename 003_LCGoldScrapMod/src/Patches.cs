@@ -1,4 +1,6 @@
+using System.Linq;
 using HarmonyLib;
+using UnityEngine;
 
 namespace LCGoldScrapMod
 {
@@ -7,6 +9,18 @@ namespace LCGoldScrapMod
     [HarmonyPatch(typeof(StartOfRound))]
     class StartOfRoundPatches
     {
+        /// <summary>
+        /// GetConfirmAndDenyTerminal fills the confirm and deny words and the place-object sound
+        /// that AddGoldUnlockablesToShop uses, so it runs first.
+        /// </summary>
+        [HarmonyPatch("Awake")]
+        [HarmonyPostfix]
+        static void AddGoldShop(StartOfRound __instance)
+        {
+            Plugin.GetConfirmAndDenyTerminal(__instance);
+            Plugin.AddGoldUnlockablesToShop(__instance);
+        }
+
         /// <summary>
         /// The scene scan last, so that the boots and player models found just before are applied
         /// with it, also to the gold items already in the ship.
@@ -55,6 +69,38 @@ namespace LCGoldScrapMod
         static void GetEnemyModel(EnemyAI __instance)
         {
             Plugin.GetEnemyAssets(__instance);
+        }
+    }
+
+    [HarmonyPatch(typeof(Terminal))]
+    class TerminalPatches
+    {
+        /// <summary>
+        /// Terminal.Start runs after every Awake, so the confirm and deny words are known by now.
+        /// SetBuyAndInfoTerminal has to run before AddGoldScrapKeywordsToTerminal.
+        /// </summary>
+        [HarmonyPatch("Start")]
+        [HarmonyPostfix]
+        static void AddGoldStore(Terminal __instance)
+        {
+            Plugin.SetBuyAndInfoTerminal(__instance);
+            Plugin.AddGoldScrapKeywordsToTerminal(__instance);
+            Plugin.AddGoldItemsToShop(__instance, Object.FindObjectOfType<StartOfRound>());
+        }
+
+        /// <summary>
+        /// With Fix Scan Command on, the scan result is filled in here, before the game's own scan
+        /// looks for [scanForItems]: the scrap outside the ship and its total value.
+        /// </summary>
+        [HarmonyPatch("TextPostProcess")]
+        [HarmonyPrefix]
+        static void FixScan(ref string modifiedDisplayText)
+        {
+            if (Plugin.Config.configFixScan.Value && modifiedDisplayText.Contains("[scanForItems]"))
+            {
+                GrabbableObject[] scrap = Object.FindObjectsOfType<GrabbableObject>().Where(item => item.itemProperties.isScrap && !item.isInShipRoom).ToArray();
+                modifiedDisplayText = modifiedDisplayText.Replace("[scanForItems]", $"There are {scrap.Length} scrap objects outside the ship, with a total value of ${scrap.Sum(item => item.scrapValue)}.");
+            }
         }
     }
 }

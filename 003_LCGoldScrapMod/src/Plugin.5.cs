@@ -80,6 +80,12 @@ namespace LCGoldScrapMod
         //GOLDSCRAP TERMINAL ADD
         public static void AddGoldUnlockablesToShop(StartOfRound __instance)
         {
+            // The unlockables list is the game's asset and outlives a lobby, so the entries are
+            // added once per game session.
+            if (AlreadyAddedUnlockables)
+            {
+                return;
+            }
             UnlockableItem[] buyableUnlockables = CustomGoldScrapAssets.LoadAsset<UnlockablesList>("Assets/GoldScrapShop/GoldScrapShopUnlockablesList.asset").unlockables.ToArray();
             foreach (UnlockableItem unlockable in buyableUnlockables)
             {
@@ -91,8 +97,7 @@ namespace LCGoldScrapMod
                 __instance.unlockablesList.unlockables.Add(unlockable);
                 // The ID is Count - 1 read right after Add, which is the index of the entry just
                 // appended. With 30 entries before the Add, the new one gets 30. The selection
-                // node, its confirm node and the placeable object must all carry that same index,
-                // and each call appends again.
+                // node, its confirm node and the placeable object must all carry that same index.
                 unlockable.shopSelectionNode.shipUnlockableID = __instance.unlockablesList.unlockables.Count - 1;
                 unlockable.shopSelectionNode.terminalOptions[0].result.shipUnlockableID = __instance.unlockablesList.unlockables.Count - 1;
                 if (unlockable.IsPlaceable)
@@ -102,6 +107,7 @@ namespace LCGoldScrapMod
                     po.placeObjectSFX = SharedSFXPlaceShipObject;
                 }
             }
+            AlreadyAddedUnlockables = true;
         }
         public static void AddGoldItemsToShop(Terminal __instance, StartOfRound startofroundinstance)
         {
