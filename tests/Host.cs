@@ -26,6 +26,11 @@ static class Host
     public static AssetBundle Game;
     public static StringWriter Log;
 
+    // The plug-ins' statics as a new process has them, put back for each new game.
+    static readonly (FieldInfo field, object value)[] initialStatics = new[] { typeof(LCGoldScrapMod.Plugin), typeof(LCGoldScrapMod.Plugin.Config), typeof(LCGoldScrapMod.GoldScrapNetworkHandler), typeof(GojoScrap.Plugin), typeof(RankFix.RankFixBase) }
+        .SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(field => !field.IsLiteral && !field.IsInitOnly).Select(field => (field, field.GetValue(null))).ToArray();
+
     public static string Setting(string section, string key, bool value) => $"[{section}]\n{key} = {value}\n";
 
     /// <summary>Starts the game as host or client with one player, then loads the plug-ins.</summary>
@@ -35,12 +40,8 @@ static class Host
         foreach (GameObject gameObject in Object.FindObjectsOfType<GameObject>())
             Object.Destroy(gameObject);
         Items.scrapItems.Clear();
-        foreach (Type type in new[] { typeof(LCGoldScrapMod.Plugin), typeof(LCGoldScrapMod.Plugin.Config), typeof(LCGoldScrapMod.GoldScrapNetworkHandler), typeof(GojoScrap.Plugin), typeof(RankFix.RankFixBase) })
-        {
-            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(field => !field.IsLiteral && !field.IsInitOnly))
-                field.SetValue(null, null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (var (field, value) in initialStatics)
+            field.SetValue(null, value);
         Paths.ConfigPath = Path.Combine(folder, "config");
         if (Directory.Exists(Paths.ConfigPath))
             Directory.Delete(Paths.ConfigPath, true);

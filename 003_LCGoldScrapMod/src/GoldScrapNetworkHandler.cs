@@ -1,4 +1,5 @@
 using Unity.Netcode;
+using UnityEngine;
 
 namespace LCGoldScrapMod
 {
@@ -9,6 +10,8 @@ namespace LCGoldScrapMod
     public class GoldScrapNetworkHandler : NetworkBehaviour
     {
         public static GoldScrapNetworkHandler instance;
+        // Registered as a network prefab at GameNetworkManager.Start; the host spawns a copy.
+        internal static GameObject networkPrefab;
 
         public override void OnNetworkSpawn()
         {

@@ -1,11 +1,30 @@
 using System.Linq;
 using HarmonyLib;
+using LethalLib.Modules;
+using Unity.Netcode;
 using UnityEngine;
 
 namespace LCGoldScrapMod
 {
     // These patch classes are found by harmony.PatchAll() in Awake. Each postfix calls the Plugin
     // methods that belong to that game event; __instance is the patched game object.
+    [HarmonyPatch(typeof(GameNetworkManager))]
+    class GameNetworkManagerPatches
+    {
+        /// <summary>
+        /// The handler's prefab is registered with Netcode here, before the host starts.
+        /// </summary>
+        [HarmonyPatch("Start")]
+        [HarmonyPostfix]
+        static void RegisterNetworkHandler()
+        {
+            GoldScrapNetworkHandler.networkPrefab = new GameObject("GoldScrapNetworkHandler");
+            GoldScrapNetworkHandler.networkPrefab.AddComponent<NetworkObject>();
+            GoldScrapNetworkHandler.networkPrefab.AddComponent<GoldScrapNetworkHandler>();
+            NetworkPrefabs.RegisterNetworkPrefab(GoldScrapNetworkHandler.networkPrefab);
+        }
+    }
+
     [HarmonyPatch(typeof(StartOfRound))]
     class StartOfRoundPatches
     {
@@ -19,6 +38,19 @@ namespace LCGoldScrapMod
         {
             Plugin.GetConfirmAndDenyTerminal(__instance);
             Plugin.AddGoldUnlockablesToShop(__instance);
+        }
+
+        /// <summary>
+        /// Only the host spawns the handler; OnNetworkSpawn then sets its instance.
+        /// </summary>
+        [HarmonyPatch("Awake")]
+        [HarmonyPostfix]
+        static void SpawnNetworkHandler()
+        {
+            if (NetworkManager.Singleton.IsHost)
+            {
+                Object.Instantiate(GoldScrapNetworkHandler.networkPrefab).GetComponent<NetworkObject>().Spawn();
+            }
         }
 
         /// <summary>
@@ -58,6 +90,19 @@ namespace LCGoldScrapMod
         {
             Plugin.DespawnUnbuiltMeshes(__instance);
             Plugin.SetScrapItemIconOnceFound(__instance);
+        }
+
+        /// <summary>
+        /// The value is sent through a ClientRpc, which only the server may send.
+        /// </summary>
+        [HarmonyPatch("Start")]
+        [HarmonyPostfix]
+        static void RollGoldNugget(GrabbableObject __instance)
+        {
+            if (__instance.IsServer && __instance.gameObject.name == "GoldNuggetPrefab(Clone)")
+            {
+                Plugin.instance.RollForGoldNuggetMultiplier(__instance);
+            }
         }
     }
 
