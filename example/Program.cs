@@ -35,6 +35,7 @@ gameNetworkManager.localPlayerController = player.GetComponent<PlayerControllerB
 
 // BepInEx loads the plug-ins at game start.
 bool saveAtStart = File.Exists(saveFile);
+DateTime savedAtStart = File.GetLastWriteTimeUtc(saveFile);
 Chainloader.Start(pluginPath);
 Type gold = Object.FindObjectsOfType<BaseUnityPlugin>().Select(plugin => plugin.GetType()).First(type => type.Namespace == "LCGoldScrapMod");
 object Static(string field) => gold.GetField(field).GetValue(null);
@@ -87,4 +88,4 @@ Console.WriteLine("Gold scrap spawned outside the ship: " + string.Join(", ", sp
 Console.WriteLine($"Gold Nugget value: {valueAtSpawn} at spawn, {nugget.scrapValue} after 4 s (item range {nuggetItem.minValue}-{nuggetItem.maxValue}, /2.5)");
 Console.WriteLine($"Scan with Fix Scan Command: {pluginScan}");
 Console.WriteLine($"Scan by the game itself:    {gameScan}");
-Console.WriteLine($"SaveData.xml: {(saveAtStart ? "loaded at start" : "none at start")}; {(File.Exists(saveFile) && File.GetLastWriteTimeUtc(saveFile) > DateTime.UtcNow.AddMinutes(-1) ? "written at the end of the round" : "not written")}");
+Console.WriteLine($"SaveData.xml: {(saveAtStart ? "loaded at start" : "none at start")}; {(File.GetLastWriteTimeUtc(saveFile) > savedAtStart ? "written at the end of the round" : "not written")}");

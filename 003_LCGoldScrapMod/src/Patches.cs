@@ -65,6 +65,21 @@ namespace LCGoldScrapMod
             Plugin.GetGameObjectsOnStart();
             Plugin.SetNewAssets();
         }
+
+        [HarmonyPatch("EndOfGame")]
+        [HarmonyPostfix]
+        static void SaveAssets()
+        {
+            if (Plugin.ShouldSaveThisRound && Plugin.Config.configSaveAssets.Value && !Plugin.Config.configSillyScrap.Value)
+            {
+                // Awake creates SaveData only when a save file already exists.
+                if (Plugin.SaveData == null)
+                {
+                    Plugin.SaveData = new Plugin.GoldScrapSaveData();
+                }
+                Plugin.SaveData.Save();
+            }
+        }
     }
 
     [HarmonyPatch(typeof(RoundManager))]
