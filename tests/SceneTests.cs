@@ -55,6 +55,25 @@ public class SceneTests
     }
 
     [Fact]
+    public void ReadableCopyKeepsSixteenBitIndicesAndBackToBackSubmeshes()
+    {
+        var source = new Mesh { name = "Source" };
+        source.SetVertexBufferParams(42, new VertexAttributeDescriptor(VertexAttribute.Position, VertexAttributeFormat.Float32, 3), new VertexAttributeDescriptor(VertexAttribute.Normal, VertexAttributeFormat.Float16, 4));
+        source.SetVertexBufferData(Enumerable.Range(0, 42 * 20).Select(i => (byte)i).ToArray(), 0, 0, 42 * 20);
+        source.SetIndexBufferParams(42, IndexFormat.UInt16);
+        source.SetIndexBufferData(Enumerable.Range(0, 42).Select(i => (ushort)(41 - i)).ToArray(), 0, 0, 42);
+        source.subMeshCount = 2;
+        source.SetSubMesh(0, new SubMeshDescriptor(0, 30));
+        source.SetSubMesh(1, new SubMeshDescriptor(30, 12));
+
+        Mesh copy = GoldPlugin.MakeReadableMeshCopy(source);
+
+        AssertCopy(source, copy);
+        Assert.Equal(IndexFormat.UInt16, copy.indexFormat);
+        Assert.Equal(new[] { (0, 30), (30, 12) }, copy.subMeshes.Select(subMesh => (subMesh.indexStart, subMesh.indexCount)));
+    }
+
+    [Fact]
     public void EnemyModelsAreCapturedTheFirstTimeEachEnemyStarts()
     {
         Host.StartGame();
@@ -100,6 +119,10 @@ public class SceneTests
         Assert.True(Host.InScene(inShip));
 
         Host.StartGame(host: false);
+        Host.StartRound();
+        Assert.True(Host.InScene(Host.SpawnGold("GoldBolt")));
+
+        Host.StartGame(settings: Host.Setting("Silly Scrap", "Use Silly Scrap", true));
         Host.StartRound();
         Assert.True(Host.InScene(Host.SpawnGold("GoldBolt")));
     }
