@@ -49,11 +49,9 @@ namespace GojoScrap
             }
 
             AssetBundle bundle;
-            // The using block disposes the stream as soon as LoadFromStream returns.
-            using (Stream stream = resourceAssembly.GetManifestResourceStream(name))
-            {
-                bundle = AssetBundle.LoadFromStream(stream);
-            }
+            // The stream stays open: the bundle reads its assets from it while it is loaded.
+            Stream stream = resourceAssembly.GetManifestResourceStream(name);
+            bundle = AssetBundle.LoadFromStream(stream);
 
             return bundle;
         }
