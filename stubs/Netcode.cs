@@ -59,8 +59,11 @@ namespace Unity.Netcode
                 behaviour.OnNetworkSpawn();
         }
 
+        /// <summary>Server only, as in Netcode: a client's call throws.</summary>
         public void Despawn(bool destroy = true)
         {
+            if (!NetworkManager.Singleton.IsServer)
+                throw new InvalidOperationException("Only the server can despawn objects");
             IsSpawned = false;
             if (destroy)
                 Destroy(gameObject);

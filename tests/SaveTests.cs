@@ -54,8 +54,11 @@ public class SaveTests
         Assert.Equal(mesh.subMeshes, GoldPlugin.GoldenAirhornMesh.subMeshes);
         Assert.Same(GoldPlugin.GoldenAirhornMesh, Host.GoldItem("GoldenAirhorn").spawnPrefab.GetComponent<MeshFilter>().sharedMesh);
         float[] grab = Samples(vanilla[1].itemProperties.grabSFX);
+        float[] restored = Samples(GoldPlugin.SharedSFXShovelPickUp);
         Assert.Same(GoldPlugin.SharedSFXShovelPickUp, Host.GoldItem("GoldBolt").grabSFX);
-        Assert.Equal(grab, Samples(GoldPlugin.SharedSFXShovelPickUp).Take(grab.Length));
+        Assert.Equal(grab.Length / 2 * 2, restored.Length);
+        Assert.Equal(grab.Take(restored.Length), restored);
+        Assert.Equal(GoldPlugin.ConvertFloatToByte(grab), GoldPlugin.SharedSFXShovelPickUpBytes);
     }
 
     [Theory]

@@ -25,6 +25,7 @@ public class SceneTests
         GrabbableObject goldInShip = Host.SpawnGold("GoldenAirhorn", inShip: true);
         Host.StartRound();
 
+        Shovel shovel = Host.SpawnAndStart<Shovel>(Host.Spawn("ShovelItem"));
         GrabbableObject[] vanilla = Host.SpawnScrap("Airhorn", "BigBolt");
 
         AssertCopy(vanilla[0].GetComponent<MeshFilter>().sharedMesh, GoldPlugin.GoldenAirhornMesh);
@@ -33,6 +34,7 @@ public class SceneTests
         Assert.Same(vanilla[0].GetComponent<NoisemakerProp>().noiseSFX[0], GoldPlugin.SharedSFXAirhornNoise);
         Assert.Same(vanilla[1].itemProperties.grabSFX, GoldPlugin.SharedSFXShovelPickUp);
         Assert.Same(GoldPlugin.SharedSFXShovelPickUp, Host.GoldItem("GoldBolt").grabSFX);
+        Assert.Equal(new[] { shovel.hitSFX[0], shovel.hitSFX[1], shovel.reelUp, shovel.swing }, new[] { GoldPlugin.SharedSFXShovelHit0, GoldPlugin.SharedSFXShovelHit1, GoldPlugin.SharedSFXShovelReel, GoldPlugin.SharedSFXShovelSwing });
         Assert.True(GoldPlugin.ShouldSaveThisRound);
     }
 
@@ -110,9 +112,7 @@ public class SceneTests
         Host.StartRound();
         GrabbableObject outside = Host.SpawnGold("GoldBolt");
         GrabbableObject inShip = Host.SpawnGold("GoldMug", inShip: true);
-        GameObject gift = Host.Spawn("GiftBox");
-        gift.GetComponent<GiftBoxItem>().objectInPresent = Prefab("GoldenBell");
-        Host.SpawnAndStart<GrabbableObject>(gift);
+        GrabbableObject gift = SpawnGift("GoldenBell");
 
         Assert.False(Host.InScene(outside));
         Assert.False(Host.InScene(gift));
@@ -121,10 +121,19 @@ public class SceneTests
         Host.StartGame(host: false);
         Host.StartRound();
         Assert.True(Host.InScene(Host.SpawnGold("GoldBolt")));
+        Assert.True(Host.InScene(SpawnGift("GoldenBell")));
 
         Host.StartGame(settings: Host.Setting("Silly Scrap", "Use Silly Scrap", true));
         Host.StartRound();
         Assert.True(Host.InScene(Host.SpawnGold("GoldBolt")));
+        Assert.True(Host.InScene(SpawnGift("GoldenBell")));
+    }
+
+    static GrabbableObject SpawnGift(string goldItem)
+    {
+        GameObject gift = Host.Spawn("GiftBox");
+        gift.GetComponent<GiftBoxItem>().objectInPresent = Prefab(goldItem);
+        return Host.SpawnAndStart<GrabbableObject>(gift);
     }
 
     [Fact]

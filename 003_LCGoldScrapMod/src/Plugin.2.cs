@@ -245,8 +245,10 @@ namespace LCGoldScrapMod
 
                         // Shovel, stop sign and yield sign all carry a Shovel component and are
                         // accepted as sources for the four shovel sounds. Each of the three item
-                        // kinds has its own Checked flag.
-                        if (SharedSFXShovelHit0 == null && (grabbableObject.gameObject.name == "ShovelItem(Clone)" && !CheckedShovel || grabbableObject.gameObject.name == "StopSign(Clone)" && !CheckedStopSign || grabbableObject.gameObject.name == "YieldSign(Clone)" && !CheckedYieldSign))
+                        // kinds has its own Checked flag. It is read once here, before the first
+                        // block marks the kind, so all four sounds are read from the same item.
+                        bool shovelUnchecked = grabbableObject.gameObject.name == "ShovelItem(Clone)" && !CheckedShovel || grabbableObject.gameObject.name == "StopSign(Clone)" && !CheckedStopSign || grabbableObject.gameObject.name == "YieldSign(Clone)" && !CheckedYieldSign;
+                        if (SharedSFXShovelHit0 == null && shovelUnchecked)
                         {
                             // Assumes the matched object has a Shovel component with at least one
                             // hit clip; otherwise the access below throws.
@@ -279,7 +281,7 @@ namespace LCGoldScrapMod
                         }
 
                         // Reads the second hit clip, so hitSFX must hold at least two entries.
-                        if (SharedSFXShovelHit1 == null && (grabbableObject.gameObject.name == "ShovelItem(Clone)" && !CheckedShovel || grabbableObject.gameObject.name == "StopSign(Clone)" && !CheckedStopSign || grabbableObject.gameObject.name == "YieldSign(Clone)" && !CheckedYieldSign))
+                        if (SharedSFXShovelHit1 == null && shovelUnchecked)
                         {
                             Shovel shovel = grabbableObject.gameObject.GetComponent<Shovel>();
 
@@ -309,7 +311,7 @@ namespace LCGoldScrapMod
 
                         // Reel-up and swing are single clip fields on Shovel rather than array
                         // entries.
-                        if (SharedSFXShovelReel == null && (grabbableObject.gameObject.name == "ShovelItem(Clone)" && !CheckedShovel || grabbableObject.gameObject.name == "StopSign(Clone)" && !CheckedStopSign || grabbableObject.gameObject.name == "YieldSign(Clone)" && !CheckedYieldSign))
+                        if (SharedSFXShovelReel == null && shovelUnchecked)
                         {
                             Shovel shovel = grabbableObject.gameObject.GetComponent<Shovel>();
 
@@ -337,7 +339,7 @@ namespace LCGoldScrapMod
                             }
                         }
 
-                        if (SharedSFXShovelSwing == null && (grabbableObject.gameObject.name == "ShovelItem(Clone)" && !CheckedShovel || grabbableObject.gameObject.name == "StopSign(Clone)" && !CheckedStopSign || grabbableObject.gameObject.name == "YieldSign(Clone)" && !CheckedYieldSign))
+                        if (SharedSFXShovelSwing == null && shovelUnchecked)
                         {
                             Shovel shovel = grabbableObject.gameObject.GetComponent<Shovel>();
 

@@ -195,7 +195,7 @@ namespace LCGoldScrapMod
                             {
                                 obj2.itemProperties.grabSFX = SharedSFXGrabDuck;
                                 obj2.itemProperties.dropSFX = SharedSFXDropDuck;
-                                objAnimatedItem.dropAudio = SharedSFXGrabDuck;
+                                objAnimatedItem.dropAudio = SharedSFXDropDuck;
                             }
                         }
                         else if (obj2.gameObject.name == "GoldSignPrefab(Clone)" && GoldSignMesh != null)
@@ -385,9 +385,9 @@ namespace LCGoldScrapMod
                 float[] samples = ConvertByteToFloat(byteArray);
                 // The byte form holds only sample values, not the channel count or rate, so every
                 // clip is rebuilt as a 2-channel clip at 48000 Hz whatever it was when saved. The
-                // length passed is the full float count from the bytes. Changing the rate or
-                // channels here changes the pitch and length of every restored sound.
-                AudioClip audioClip = AudioClip.Create(FileName, samples.Length, 2, 48000, false);
+                // length passed is per channel, half the float count from the bytes. Changing the
+                // rate or channels here changes the pitch and length of every restored sound.
+                AudioClip audioClip = AudioClip.Create(FileName, samples.Length / 2, 2, 48000, false);
                 audioClip.SetData(samples, 0);
                 return audioClip;
             }

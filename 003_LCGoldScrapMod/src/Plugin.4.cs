@@ -178,9 +178,9 @@ namespace LCGoldScrapMod
             }
 
 
-            // The gift box check sits outside the host and configSillyScrap guard, so it runs on
-            // every call for every GiftBox clone.
-            if (__instance.gameObject.name == "GiftBox(Clone)")
+            // The gift box check sits outside the ship room guard, so it runs for every GiftBox
+            // clone, but like the checks above only on the host while configSillyScrap is off.
+            if (PlayerIsHost && !Plugin.Config.configSillyScrap.Value && __instance.gameObject.name == "GiftBox(Clone)")
             {
                 // objectInPresent refers to the prefab rather than a spawned clone, so its name
                 // has no "(Clone)" suffix. CheckForUnbuiltItemInGift therefore matches bare prefab

@@ -450,7 +450,7 @@ namespace LCGoldScrapMod
             } else if (!Config.configSillyScrap.Value && !Config.configReplaceSFX.Value && SharedSFXGrabDuck != null && SharedSFXDropDuck != null) {
                 scrapItem.grabSFX = SharedSFXGrabDuck;
                 scrapItem.dropSFX = SharedSFXDropDuck;
-                animatedItemScript.dropAudio = SharedSFXGrabDuck;
+                animatedItemScript.dropAudio = SharedSFXDropDuck;
             }
             if (Config.configSillyScrap.Value || SharedItemIconScrap == null) {
                 scrapItem.itemIcon = SillyItemIcon;

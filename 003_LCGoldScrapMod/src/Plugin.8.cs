@@ -423,7 +423,7 @@ namespace LCGoldScrapMod
 
             // The silly path only replaces the main mesh; the right and left filters keep whatever
             // mesh they already had.
-            if (GoldToyRobotMainMesh == null || GoldToyRobotLeftMesh == null || Config.configSillyScrap.Value)
+            if (GoldToyRobotMainMesh == null || GoldToyRobotRightMesh == null || GoldToyRobotLeftMesh == null || Config.configSillyScrap.Value)
             {
                 MainMeshFilter.mesh = LoadSillyMesh(ItemName);
                 // The silly mesh sits differently in the hand than the base-game parts, so each
@@ -582,7 +582,8 @@ namespace LCGoldScrapMod
         public static float[] ConvertByteToFloat(byte[] array)
         {
             // The length is rounded down to whole samples; 10 bytes give 2 floats, and the last 2
-            // bytes are ignored.
+            // bytes are ignored. The bytes are reordered in a copy, so the caller's array is kept.
+            array = (byte[])array.Clone();
             float[] floatArr = new float[array.Length / 4];
             for (int i = 0; i < floatArr.Length; i++)
             {
