@@ -36,8 +36,8 @@ namespace LCGoldScrapMod
             {
                 // Only items that exist in the scene at this moment are found. A slot whose source
                 // item did not spawn stays null and can be filled by a later call.
-                GrabbableObject[] array = FindObjectsOfType<GrabbableObject>();
-                foreach (GrabbableObject grabbableObject in array)
+                GrabbableObject[] currentItemsInScene = FindObjectsOfType<GrabbableObject>();
+                foreach (GrabbableObject grabbableObject in currentItemsInScene)
                 {
                     // Items whose properties name contains "LCGoldScrapMod" belong to this add-on
                     // and are skipped, so assets already applied to them are never read back as
@@ -172,11 +172,11 @@ namespace LCGoldScrapMod
                         {
                             // Holds the phone's AnimatedItem component; its grabAudio is the clip
                             // being checked.
-                            AnimatedItem itemProperties = grabbableObject.gameObject.GetComponent<AnimatedItem>();
+                            AnimatedItem animatedItem = grabbableObject.gameObject.GetComponent<AnimatedItem>();
 
-                            if (itemProperties.grabAudio.name == "PhoneScream" && itemProperties.grabAudio.samples == 310290)
+                            if (animatedItem.grabAudio.name == "PhoneScream" && animatedItem.grabAudio.samples == 310290)
                             {
-                                SharedSFXOldPhoneNoise = itemProperties.grabAudio;
+                                SharedSFXOldPhoneNoise = animatedItem.grabAudio;
                                 ShouldSaveThisRound = true;
                             }
                             else
@@ -499,11 +499,11 @@ namespace LCGoldScrapMod
                         // AnimatedItem.grabAudio.
                         if (SharedSFXRobotToyCheer == null && grabbableObject.gameObject.name == "RobotToy(Clone)" && !CheckedRobotToyCheerSound)
                         {
-                            AnimatedItem itemProperties = grabbableObject.gameObject.GetComponent<AnimatedItem>();
+                            AnimatedItem animatedItem = grabbableObject.gameObject.GetComponent<AnimatedItem>();
 
-                            if (itemProperties.grabAudio.name == "RobotToyCheer" && itemProperties.grabAudio.samples == 375606)
+                            if (animatedItem.grabAudio.name == "RobotToyCheer" && animatedItem.grabAudio.samples == 375606)
                             {
-                                SharedSFXRobotToyCheer = itemProperties.grabAudio;
+                                SharedSFXRobotToyCheer = animatedItem.grabAudio;
                                 ShouldSaveThisRound = true;
                             }
                             else

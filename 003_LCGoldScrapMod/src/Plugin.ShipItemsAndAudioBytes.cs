@@ -18,28 +18,28 @@ namespace LCGoldScrapMod
             if (!Plugin.Config.configSillyScrap.Value)
             {
                 GrabbableObject[] currentItemsInScene = FindObjectsOfType<GrabbableObject>();
-                foreach (GrabbableObject obj2 in currentItemsInScene)
+                foreach (GrabbableObject obj in currentItemsInScene)
                 {
                     // Only items in the ship room whose item name carries "LCGoldScrapMod" are
                     // touched. This leaves the game's own scrap and this mod's items outside the
                     // ship alone.
-                    if (obj2.isInShipRoom && obj2.itemProperties.name.Contains("LCGoldScrapMod"))
+                    if (obj.isInShipRoom && obj.itemProperties.name.Contains("LCGoldScrapMod"))
                     {
                         // This filter sits on the item's root object. Items whose visible parts
                         // sit on child objects look up their own filters further down.
-                        MeshFilter objMeshFilter = obj2.GetComponent<MeshFilter>();
+                        MeshFilter objMeshFilter = obj.GetComponent<MeshFilter>();
                         // Matching is by the instance name Unity gives a spawned prefab,
                         // "Name(Clone)". Renaming a prefab means its items are no longer restored.
                         // A match whose mesh is null falls through the chain, so that item is left
                         // unchanged.
-                        if (obj2.gameObject.name == "GoldBoltPrefab(Clone)" && GoldBoltMesh != null)
+                        if (obj.gameObject.name == "GoldBoltPrefab(Clone)" && GoldBoltMesh != null)
                         {
                             objMeshFilter.mesh = GoldBoltMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldenAirhornPrefab(Clone)" && GoldenAirhornMesh != null)
+                        else if (obj.gameObject.name == "GoldenAirhornPrefab(Clone)" && GoldenAirhornMesh != null)
                         {
                             objMeshFilter.mesh = GoldenAirhornMesh;
-                            NoisemakerProp objNoisemakerProp = obj2.gameObject.GetComponent<NoisemakerProp>();
+                            NoisemakerProp objNoisemakerProp = obj.gameObject.GetComponent<NoisemakerProp>();
                             // Replacement sounds are used when the config asks for them or when
                             // any of the needed shared clips is missing. Game and bundled sounds
                             // are never mixed on one item.
@@ -48,7 +48,7 @@ namespace LCGoldScrapMod
                                 // The cooldown, loudness and pitch ranges are set together with
                                 // the clips in each branch. They suit the sound being installed,
                                 // so they change together with it.
-                                obj2.useCooldown = 0.1f;
+                                obj.useCooldown = 0.1f;
                                 objNoisemakerProp.maxLoudness = 1f;
                                 objNoisemakerProp.minLoudness = 1f;
                                 objNoisemakerProp.maxPitch = 1f;
@@ -58,7 +58,7 @@ namespace LCGoldScrapMod
                             }
                             else
                             {
-                                obj2.useCooldown = 2f;
+                                obj.useCooldown = 2f;
                                 objNoisemakerProp.maxLoudness = 1f;
                                 objNoisemakerProp.minLoudness = 0.95f;
                                 objNoisemakerProp.maxPitch = 1f;
@@ -67,14 +67,14 @@ namespace LCGoldScrapMod
                                 objNoisemakerProp.noiseSFXFar[0] = SharedSFXAirhornFarNoise;
                             }
                         }
-                        else if (obj2.gameObject.name == "GoldenEggbeaterPrefab(Clone)" && GoldenEggbeaterMesh != null)
+                        else if (obj.gameObject.name == "GoldenEggbeaterPrefab(Clone)" && GoldenEggbeaterMesh != null)
                         {
                             objMeshFilter.mesh = GoldenEggbeaterMesh;
                         }
-                        else if (obj2.gameObject.name == "TalkativeGoldBarPrefab(Clone)" && TalkativeGoldBarMesh != null)
+                        else if (obj.gameObject.name == "TalkativeGoldBarPrefab(Clone)" && TalkativeGoldBarMesh != null)
                         {
                             objMeshFilter.mesh = TalkativeGoldBarMesh;
-                            AnimatedItem objAnimatedItem = obj2.gameObject.GetComponent<AnimatedItem>();
+                            AnimatedItem objAnimatedItem = obj.gameObject.GetComponent<AnimatedItem>();
                             // The bundled phone sound gets a higher noise loudness, 0.5, than the
                             // game's own clip, 0.2.
                             if (Plugin.Config.configReplaceSFX.Value || SharedSFXOldPhoneNoise == null)
@@ -88,24 +88,24 @@ namespace LCGoldScrapMod
                                 objAnimatedItem.noiseLoudness = 0.2f;
                             }
                         }
-                        else if (obj2.gameObject.name == "GoldRegisterPrefab(Clone)" && GoldRegisterMainMesh != null && GoldRegisterCrankMesh != null && GoldRegisterDrawerMesh != null)
+                        else if (obj.gameObject.name == "GoldRegisterPrefab(Clone)" && GoldRegisterMainMesh != null && GoldRegisterCrankMesh != null && GoldRegisterDrawerMesh != null)
                         {
                             // Children are fetched by index, so the register prefab's hierarchy
                             // order is part of the contract. Here the main body is child 1, and
                             // the crank and drawer are children 0 and 1 of child 2. Reordering the
                             // prefab would put meshes on the wrong parts or throw.
-                            MeshFilter objMeshFilterRegMain = obj2.gameObject.transform.GetChild(1).GetComponent<MeshFilter>();
+                            MeshFilter objMeshFilterRegMain = obj.gameObject.transform.GetChild(1).GetComponent<MeshFilter>();
                             objMeshFilterRegMain.mesh = GoldRegisterMainMesh;
-                            MeshFilter objMeshFilterRegCrank = obj2.gameObject.transform.GetChild(2).GetChild(0).GetComponent<MeshFilter>();
+                            MeshFilter objMeshFilterRegCrank = obj.gameObject.transform.GetChild(2).GetChild(0).GetComponent<MeshFilter>();
                             objMeshFilterRegCrank.mesh = GoldRegisterCrankMesh;
-                            MeshFilter objMeshFilterRegDrawer = obj2.gameObject.transform.GetChild(2).GetChild(1).GetComponent<MeshFilter>();
+                            MeshFilter objMeshFilterRegDrawer = obj.gameObject.transform.GetChild(2).GetChild(1).GetComponent<MeshFilter>();
                             objMeshFilterRegDrawer.mesh = GoldRegisterDrawerMesh;
-                            NoisemakerProp objNoisemakerProp = obj2.gameObject.GetComponent<NoisemakerProp>();
+                            NoisemakerProp objNoisemakerProp = obj.gameObject.GetComponent<NoisemakerProp>();
                             // The register has only a near sound. Unlike the horns, no far clip is
                             // set.
                             if (Plugin.Config.configReplaceSFX.Value || SharedSFXCashRegisterNoise == null)
                             {
-                                obj2.useCooldown = 1f;
+                                obj.useCooldown = 1f;
                                 objNoisemakerProp.maxLoudness = 1f;
                                 objNoisemakerProp.minLoudness = 0.9f;
                                 objNoisemakerProp.maxPitch = 1f;
@@ -114,7 +114,7 @@ namespace LCGoldScrapMod
                             }
                             else
                             {
-                                obj2.useCooldown = 2.2f;
+                                obj.useCooldown = 2.2f;
                                 objNoisemakerProp.maxLoudness = 1f;
                                 objNoisemakerProp.minLoudness = 0.9f;
                                 objNoisemakerProp.maxPitch = 1f;
@@ -123,17 +123,17 @@ namespace LCGoldScrapMod
                             }
 
                         }
-                        else if (obj2.gameObject.name == "GoldenBootsPrefab(Clone)" && GoldenBootsMesh != null)
+                        else if (obj.gameObject.name == "GoldenBootsPrefab(Clone)" && GoldenBootsMesh != null)
                         {
                             objMeshFilter.mesh = GoldenBootsMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldenHornPrefab(Clone)" && GoldenHornMesh != null)
+                        else if (obj.gameObject.name == "GoldenHornPrefab(Clone)" && GoldenHornMesh != null)
                         {
                             objMeshFilter.mesh = GoldenHornMesh;
-                            NoisemakerProp objNoisemakerProp = obj2.gameObject.GetComponent<NoisemakerProp>();
+                            NoisemakerProp objNoisemakerProp = obj.gameObject.GetComponent<NoisemakerProp>();
                             if (Plugin.Config.configReplaceSFX.Value || SharedSFXClownhornNoise == null || SharedSFXClownhornFarNoise == null)
                             {
-                                obj2.useCooldown = 0.25f;
+                                obj.useCooldown = 0.25f;
                                 objNoisemakerProp.maxLoudness = 1f;
                                 objNoisemakerProp.minLoudness = 0.9f;
                                 objNoisemakerProp.maxPitch = 1f;
@@ -143,7 +143,7 @@ namespace LCGoldScrapMod
                             }
                             else
                             {
-                                obj2.useCooldown = 1f;
+                                obj.useCooldown = 1f;
                                 objNoisemakerProp.maxLoudness = 1f;
                                 objNoisemakerProp.minLoudness = 0.6f;
                                 objNoisemakerProp.maxPitch = 1f;
@@ -153,55 +153,55 @@ namespace LCGoldScrapMod
                             }
 
                         }
-                        else if (obj2.gameObject.name == "PurifiedMaskPrefab(Clone)" && PurifiedMaskMesh != null)
+                        else if (obj.gameObject.name == "PurifiedMaskPrefab(Clone)" && PurifiedMaskMesh != null)
                         {
                             objMeshFilter.mesh = PurifiedMaskMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldAxlePrefab(Clone)" && GoldAxleMesh != null)
+                        else if (obj.gameObject.name == "GoldAxlePrefab(Clone)" && GoldAxleMesh != null)
                         {
                             objMeshFilter.mesh = GoldAxleMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldJugPrefab(Clone)" && GoldJugMesh != null)
+                        else if (obj.gameObject.name == "GoldJugPrefab(Clone)" && GoldJugMesh != null)
                         {
                             objMeshFilter.mesh = GoldJugMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldenBellPrefab(Clone)" && GoldenBellMesh != null)
+                        else if (obj.gameObject.name == "GoldenBellPrefab(Clone)" && GoldenBellMesh != null)
                         {
                             objMeshFilter.mesh = GoldenBellMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldenGlassPrefab(Clone)" && GoldenGlassMesh != null)
+                        else if (obj.gameObject.name == "GoldenGlassPrefab(Clone)" && GoldenGlassMesh != null)
                         {
                             objMeshFilter.mesh = GoldenGlassMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldMugPrefab(Clone)" && GoldMugMesh != null)
+                        else if (obj.gameObject.name == "GoldMugPrefab(Clone)" && GoldMugMesh != null)
                         {
                             objMeshFilter.mesh = GoldMugMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldenFlaskPrefab(Clone)" && GoldenFlaskMesh != null)
+                        else if (obj.gameObject.name == "GoldenFlaskPrefab(Clone)" && GoldenFlaskMesh != null)
                         {
                             objMeshFilter.mesh = GoldenFlaskMesh;
                         }
-                        else if (obj2.gameObject.name == "DuckOfGoldPrefab(Clone)" && DuckOfGoldMesh != null)
+                        else if (obj.gameObject.name == "DuckOfGoldPrefab(Clone)" && DuckOfGoldMesh != null)
                         {
                             objMeshFilter.mesh = DuckOfGoldMesh;
-                            AnimatedItem objAnimatedItem = obj2.gameObject.GetComponent<AnimatedItem>();
+                            AnimatedItem objAnimatedItem = obj.gameObject.GetComponent<AnimatedItem>();
                             if (Plugin.Config.configReplaceSFX.Value || SharedSFXGrabDuck == null || SharedSFXDropDuck == null)
                             {
-                                obj2.itemProperties.grabSFX = LoadReplaceSFX("DuckSFX");
-                                obj2.itemProperties.dropSFX = LoadReplaceSFX("DropSFX");
+                                obj.itemProperties.grabSFX = LoadReplaceSFX("DuckSFX");
+                                obj.itemProperties.dropSFX = LoadReplaceSFX("DropSFX");
                                 objAnimatedItem.dropAudio = LoadReplaceSFX("DropSFX");
                             }
                             else
                             {
-                                obj2.itemProperties.grabSFX = SharedSFXGrabDuck;
-                                obj2.itemProperties.dropSFX = SharedSFXDropDuck;
+                                obj.itemProperties.grabSFX = SharedSFXGrabDuck;
+                                obj.itemProperties.dropSFX = SharedSFXDropDuck;
                                 objAnimatedItem.dropAudio = SharedSFXDropDuck;
                             }
                         }
-                        else if (obj2.gameObject.name == "GoldSignPrefab(Clone)" && GoldSignMesh != null)
+                        else if (obj.gameObject.name == "GoldSignPrefab(Clone)" && GoldSignMesh != null)
                         {
                             objMeshFilter.mesh = GoldSignMesh;
-                            Shovel objShovel = obj2.gameObject.GetComponent<Shovel>();
+                            Shovel objShovel = obj.gameObject.GetComponent<Shovel>();
                             // The sign takes the shared shovel clips directly. It has no config or
                             // replacement branch.
                             objShovel.hitSFX[0] = SharedSFXShovelHit0;
@@ -209,14 +209,14 @@ namespace LCGoldScrapMod
                             objShovel.reelUp = SharedSFXShovelReel;
                             objShovel.swing = SharedSFXShovelSwing;
                         }
-                        else if (obj2.gameObject.name == "GoldPuzzlePrefab(Clone)" && GoldPuzzleMesh != null)
+                        else if (obj.gameObject.name == "GoldPuzzlePrefab(Clone)" && GoldPuzzleMesh != null)
                         {
                             objMeshFilter.mesh = GoldPuzzleMesh;
                         }
-                        else if (obj2.gameObject.name == "ComedyGoldPrefab(Clone)" && ComedyGoldMesh != null)
+                        else if (obj.gameObject.name == "ComedyGoldPrefab(Clone)" && ComedyGoldMesh != null)
                         {
                             objMeshFilter.mesh = ComedyGoldMesh;
-                            WhoopieCushionItem objWhoopieCushionItem = obj2.gameObject.GetComponent<WhoopieCushionItem>();
+                            WhoopieCushionItem objWhoopieCushionItem = obj.gameObject.GetComponent<WhoopieCushionItem>();
                             // All four shared cushion clips must be present to use the game's set.
                             // Otherwise all four slots take bundled replacements.
                             if (Plugin.Config.configReplaceSFX.Value || SharedSFXWhoopieCushionNoise0 == null || SharedSFXWhoopieCushionNoise1 == null || SharedSFXWhoopieCushionNoise2 == null || SharedSFXWhoopieCushionNoise3 == null)
@@ -234,72 +234,72 @@ namespace LCGoldScrapMod
                                 objWhoopieCushionItem.fartAudios[3] = SharedSFXWhoopieCushionNoise3;
                             }
                         }
-                        else if (obj2.gameObject.name == "CookieGoldPanPrefab(Clone)" && CookieGoldPanMesh != null)
+                        else if (obj.gameObject.name == "CookieGoldPanPrefab(Clone)" && CookieGoldPanMesh != null)
                         {
                             objMeshFilter.mesh = CookieGoldPanMesh;
                         }
-                        else if (obj2.gameObject.name == "GolderBarPrefab(Clone)" && GolderBarMesh != null)
+                        else if (obj.gameObject.name == "GolderBarPrefab(Clone)" && GolderBarMesh != null)
                         {
                             objMeshFilter.mesh = GolderBarMesh;
                         }
-                        else if (obj2.gameObject.name == "CuddlyGoldPrefab(Clone)" && CuddlyGoldMesh != null)
+                        else if (obj.gameObject.name == "CuddlyGoldPrefab(Clone)" && CuddlyGoldMesh != null)
                         {
                             objMeshFilter.mesh = CuddlyGoldMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldenGruntPrefab(Clone)" && GoldenGruntMesh != null)
+                        else if (obj.gameObject.name == "GoldenGruntPrefab(Clone)" && GoldenGruntMesh != null)
                         {
                             objMeshFilter.mesh = GoldenGruntMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldkeeperPrefab(Clone)" && GoldkeeperMesh != null)
+                        else if (obj.gameObject.name == "GoldkeeperPrefab(Clone)" && GoldkeeperMesh != null)
                         {
                             objMeshFilter.mesh = GoldkeeperMesh;
                         }
-                        else if (obj2.gameObject.name == "MarigoldPrefab(Clone)" && MarigoldMesh != null)
+                        else if (obj.gameObject.name == "MarigoldPrefab(Clone)" && MarigoldMesh != null)
                         {
                             objMeshFilter.mesh = MarigoldMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldSpringPrefab(Clone)" && GoldSpringMesh != null && GoldSpringHeadMesh != null)
+                        else if (obj.gameObject.name == "GoldSpringPrefab(Clone)" && GoldSpringMesh != null && GoldSpringHeadMesh != null)
                         {
                             objMeshFilter.mesh = GoldSpringMesh;
                             // The spring head is child 1 of the prefab. The body mesh goes on the
                             // root filter.
-                            MeshFilter objMeshFilterGoldSpring = obj2.gameObject.transform.GetChild(1).GetComponent<MeshFilter>();
+                            MeshFilter objMeshFilterGoldSpring = obj.gameObject.transform.GetChild(1).GetComponent<MeshFilter>();
                             objMeshFilterGoldSpring.mesh = GoldSpringHeadMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldenGuardianPrefab(Clone)" && GoldenGuardianMesh != null)
+                        else if (obj.gameObject.name == "GoldenGuardianPrefab(Clone)" && GoldenGuardianMesh != null)
                         {
                             objMeshFilter.mesh = GoldenGuardianMesh;
                         }
-                        else if (obj2.gameObject.name == "GoldTypeEnginePrefab(Clone)" && GoldTypeEngineMesh != null)
+                        else if (obj.gameObject.name == "GoldTypeEnginePrefab(Clone)" && GoldTypeEngineMesh != null)
                         {
                             objMeshFilter.mesh = GoldTypeEngineMesh;
                         }
-                        else if (obj2.gameObject.name == "TiltControlsPrefab(Clone)" && TiltControlsMesh != null)
+                        else if (obj.gameObject.name == "TiltControlsPrefab(Clone)" && TiltControlsMesh != null)
                         {
                             objMeshFilter.mesh = TiltControlsMesh;
                         }
-                        else if (obj2.gameObject.name == "JacobsLadderPrefab(Clone)" && JacobsLadderMesh != null)
+                        else if (obj.gameObject.name == "JacobsLadderPrefab(Clone)" && JacobsLadderMesh != null)
                         {
                             // This prefab's visible mesh is on child 3, not the root. The root
                             // filter fetched above is not used here.
-                            MeshFilter objMeshFilterFlash = obj2.gameObject.transform.GetChild(3).GetComponent<MeshFilter>();
-                            FlashlightItem objFlashlightItem = obj2.gameObject.GetComponent<FlashlightItem>();
+                            MeshFilter objMeshFilterFlash = obj.gameObject.transform.GetChild(3).GetComponent<MeshFilter>();
+                            FlashlightItem objFlashlightItem = obj.gameObject.GetComponent<FlashlightItem>();
                             objMeshFilterFlash.mesh = JacobsLadderMesh;
                             objFlashlightItem.flashlightClips[0] = SharedSFXFlashlightClip;
                             objFlashlightItem.flashlightClips[1] = SharedSFXFlashlightClip;
                             objFlashlightItem.flashlightFlicker = SharedSFXFlashlightFlicker;
                             objFlashlightItem.outOfBatteriesClip = SharedSFXFlashlightOut;
                         }
-                        else if (obj2.gameObject.name == "GoldToyRobotPrefab(Clone)" && GoldToyRobotMainMesh != null && GoldToyRobotRightMesh != null && GoldToyRobotLeftMesh != null)
+                        else if (obj.gameObject.name == "GoldToyRobotPrefab(Clone)" && GoldToyRobotMainMesh != null && GoldToyRobotRightMesh != null && GoldToyRobotLeftMesh != null)
                         {
                             objMeshFilter.mesh = GoldToyRobotMainMesh;
                             // The robot's right and left parts are children 1 and 2, in that
                             // order.
-                            MeshFilter objMeshFilterRobotRight = obj2.gameObject.transform.GetChild(1).GetComponent<MeshFilter>();
+                            MeshFilter objMeshFilterRobotRight = obj.gameObject.transform.GetChild(1).GetComponent<MeshFilter>();
                             objMeshFilterRobotRight.mesh = GoldToyRobotRightMesh;
-                            MeshFilter objMeshFilterRobotLeft = obj2.gameObject.transform.GetChild(2).GetComponent<MeshFilter>();
+                            MeshFilter objMeshFilterRobotLeft = obj.gameObject.transform.GetChild(2).GetComponent<MeshFilter>();
                             objMeshFilterRobotLeft.mesh = GoldToyRobotLeftMesh;
-                            AnimatedItem objAnimatedItem = obj2.gameObject.GetComponent<AnimatedItem>();
+                            AnimatedItem objAnimatedItem = obj.gameObject.GetComponent<AnimatedItem>();
                             // This branch checks only the config, with no null test on the shared
                             // clip. The other sound branches also fall back when a clip is
                             // missing.
@@ -376,7 +376,7 @@ namespace LCGoldScrapMod
             SharedSFXRobotToyCheer = this.SetSavedAudioClips(SharedSFXRobotToyCheerBytes, "SavedSharedSFXRobotToyCheer");
         }
 
-        public AudioClip SetSavedAudioClips(byte[] byteArray, string FileName)
+        public AudioClip SetSavedAudioClips(byte[] byteArray, string ClipName)
         {
             // Null bytes give a null clip. The callers in PostSetExistingPrefabs treat a null
             // shared clip as the signal to use the bundled replacement sounds instead.
@@ -387,7 +387,7 @@ namespace LCGoldScrapMod
                 // clip is rebuilt as a 2-channel clip at 48000 Hz whatever it was when saved. The
                 // length passed is per channel, half the float count from the bytes. Changing the
                 // rate or channels here changes the pitch and length of every restored sound.
-                AudioClip audioClip = AudioClip.Create(FileName, samples.Length / 2, 2, 48000, false);
+                AudioClip audioClip = AudioClip.Create(ClipName, samples.Length / 2, 2, 48000, false);
                 audioClip.SetData(samples, 0);
                 return audioClip;
             }

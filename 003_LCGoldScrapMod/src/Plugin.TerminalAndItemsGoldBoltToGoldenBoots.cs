@@ -102,9 +102,9 @@ namespace LCGoldScrapMod
                 unlockable.shopSelectionNode.terminalOptions[0].result.shipUnlockableID = __instance.unlockablesList.unlockables.Count - 1;
                 if (unlockable.IsPlaceable)
                 {
-                    PlaceableShipObject po = unlockable.prefabObject.GetComponentInChildren<PlaceableShipObject>();
-                    po.unlockableID = __instance.unlockablesList.unlockables.Count - 1;
-                    po.placeObjectSFX = SharedSFXPlaceShipObject;
+                    PlaceableShipObject placeableShipObject = unlockable.prefabObject.GetComponentInChildren<PlaceableShipObject>();
+                    placeableShipObject.unlockableID = __instance.unlockablesList.unlockables.Count - 1;
+                    placeableShipObject.placeObjectSFX = SharedSFXPlaceShipObject;
                 }
             }
             AlreadyAddedUnlockables = true;
