@@ -48,12 +48,9 @@ namespace GojoScrap
                 return null;
             }
 
-            AssetBundle bundle;
             // The stream stays open: the bundle reads its assets from it while it is loaded.
             Stream stream = resourceAssembly.GetManifestResourceStream(name);
-            bundle = AssetBundle.LoadFromStream(stream);
-
-            return bundle;
+            return AssetBundle.LoadFromStream(stream);
         }
 
         private void Awake()

@@ -163,7 +163,7 @@ namespace LCGoldScrapMod
             public void Save()
             {
                 string location = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                string file = $@"{Path.Combine(location, "SaveData.xml")}";
+                string file = Path.Combine(location, "SaveData.xml");
 
                 XmlSerializer xml = new XmlSerializer(typeof(DataToSave));
                 using (FileStream stream = new FileStream(file, System.IO.FileMode.Create))
@@ -180,7 +180,7 @@ namespace LCGoldScrapMod
             public void Load()
             {
                 string location = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                string file = $@"{Path.Combine(location, "SaveData.xml")}";
+                string file = Path.Combine(location, "SaveData.xml");
 
                 XmlSerializer xml = new XmlSerializer(typeof(DataToSave));
                 using (FileStream stream = new FileStream(file, System.IO.FileMode.Open))
@@ -570,7 +570,7 @@ namespace LCGoldScrapMod
             byte[] bytes = new byte[array.Length * 4];
             for (int i = 0; i < array.Length; i++)
             {
-                byte[] bytePart = BitConverter.GetBytes(array[i] * 2147483647);
+                byte[] bytePart = BitConverter.GetBytes(array[i] * int.MaxValue);
                 Array.Copy(bytePart, 0, bytes, (i * 4), bytePart.Length);
                 // The byte order is reversed on little-endian hosts, so saved files use the same
                 // order on every machine. ConvertByteToFloat undoes this.
@@ -590,7 +590,7 @@ namespace LCGoldScrapMod
                 // This undoes the big-endian order written by ConvertFloatToByte before the bytes
                 // are read as a float.
                 if (BitConverter.IsLittleEndian) Array.Reverse(array, (i * 4), 4);
-                floatArr[i] = BitConverter.ToSingle(array, (i * 4)) / 2147483647;
+                floatArr[i] = BitConverter.ToSingle(array, (i * 4)) / int.MaxValue;
             }
             return floatArr;
         }

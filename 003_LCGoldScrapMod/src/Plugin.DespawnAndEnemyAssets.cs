@@ -375,8 +375,6 @@ namespace LCGoldScrapMod
                     }
                     CheckedGoldenGruntMesh = true;
                 }
-                else
-                { }
             }
         }
 

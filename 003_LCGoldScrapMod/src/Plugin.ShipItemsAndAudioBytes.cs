@@ -451,8 +451,7 @@ namespace LCGoldScrapMod
                 // shorter buffer would lose part of the clip.
                 float[] samples = new float[audioClip.samples * audioClip.channels];
                 audioClip.GetData(samples, 0);
-                byte[] array = ConvertFloatToByte(samples);
-                return array;
+                return ConvertFloatToByte(samples);
             }
             else
             {

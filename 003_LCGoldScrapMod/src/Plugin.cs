@@ -281,8 +281,7 @@ namespace LCGoldScrapMod
             // FileName is the bare name with no folder or extension; for example "X" loads
             // "Assets/GoldScrapVisuals/SillyScrapModels/X.blend". A name not in the bundle gives
             // null.
-            Mesh LoadedMesh = CustomGoldScrapAssets.LoadAsset<Mesh>("Assets/GoldScrapVisuals/SillyScrapModels/" + FileName + ".blend");
-            return LoadedMesh;
+            return CustomGoldScrapAssets.LoadAsset<Mesh>("Assets/GoldScrapVisuals/SillyScrapModels/" + FileName + ".blend");
         }
 
         // Load Silly Gold Scrap SFX
@@ -290,16 +289,14 @@ namespace LCGoldScrapMod
         {
             // For example "X" loads "Assets/GoldScrapAudio/SillyScrapSFX/X.ogg". A missing name
             // gives null.
-            AudioClip LoadedSFX = CustomGoldScrapAssets.LoadAsset<AudioClip>("Assets/GoldScrapAudio/SillyScrapSFX/" + FileName + ".ogg");
-            return LoadedSFX;
+            return CustomGoldScrapAssets.LoadAsset<AudioClip>("Assets/GoldScrapAudio/SillyScrapSFX/" + FileName + ".ogg");
         }
 
         // Load Replacement SFX for Certain Gold Scrap
         public static AudioClip LoadReplaceSFX(string FileName)
         {
             // Same naming rule as LoadSillySFX, but from the ReplaceSFX folder.
-            AudioClip LoadedSFX = CustomGoldScrapAssets.LoadAsset<AudioClip>("Assets/GoldScrapAudio/ReplaceSFX/" + FileName + ".ogg");
-            return LoadedSFX;
+            return CustomGoldScrapAssets.LoadAsset<AudioClip>("Assets/GoldScrapAudio/ReplaceSFX/" + FileName + ".ogg");
         }
 
         // The Meat and Potatoes Right Here
